@@ -1,0 +1,9 @@
+namespace LANNOLOR.UA.Data
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class HelpID
+    {
+    }
+}
