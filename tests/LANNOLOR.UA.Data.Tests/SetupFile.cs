@@ -1,5 +1,7 @@
 using LANNOLOR.SetupEditorEx.Data;
+using System;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace LANNOLOR.UA.Data.Tests
 {
@@ -11,7 +13,7 @@ namespace LANNOLOR.UA.Data.Tests
         public static string Save(RootPfs root)
         {
             string path = Path.GetTempFileName();
-            var handle = PfsFile.Create();
+            IntPtr handle = PfsFile.Create();
             root.Save(handle);
             PfsFile.Write(handle, path);
             PfsFile.Close(handle);
@@ -20,15 +22,23 @@ namespace LANNOLOR.UA.Data.Tests
             return text;
         }
 
+        /// <summary>
+        /// Writes the text to a file and hands the handle read from it to read.
+        /// </summary>
+        public static void Read(string text, Action<IntPtr> read)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, text);
+            IntPtr handle = PfsFile.Read(path);
+            read(handle);
+            PfsFile.Close(handle);
+            File.Delete(path);
+        }
+
         public static RootPfs Load(string text, RootPfs root = null)
         {
             root = root ?? new RootPfs();
-            string path = Path.GetTempFileName();
-            File.WriteAllText(path, text);
-            var handle = PfsFile.Read(path);
-            root.Load(handle);
-            PfsFile.Close(handle);
-            File.Delete(path);
+            Read(text, root.Load);
             return root;
         }
 
@@ -39,6 +49,15 @@ namespace LANNOLOR.UA.Data.Tests
         {
             int start = text.IndexOf("[" + name + "]");
             return text.Substring(start, text.IndexOf("EndSect  // " + name, start) - start);
+        }
+
+        /// <summary>
+        /// The values of the first line of the keyword, or null.
+        /// </summary>
+        public static string Value(string section, string keyword)
+        {
+            Match match = Regex.Match(section, "^ *" + keyword + " = ([^\n]*)$", RegexOptions.Multiline);
+            return match.Success ? match.Groups[1].Value : null;
         }
     }
 }
