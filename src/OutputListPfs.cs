@@ -76,8 +76,9 @@ namespace LANNOLOR.UA.Data
             Touched = this.PfsReadParam<bool>(pfsHandle, "Touched", 1, 1, Touched);
             int Outputnum = 0;
             Outputnum = this.PfsReadParam<int>(pfsHandle, "LannolorSEPfsListItemCount", 1, 1, Outputnum);
-            // Adds items to any already in the list without clearing it, unlike
-            // SeabedListPfs.ReadDataDummy; a reload can therefore duplicate outputs.
+            // Clearing first removes any outputs already in the list, so the list ends up with
+            // exactly the saved count.
+            this.Clear();
             for (int i = 0; i < Outputnum; i++)
             {
                 OutputItemPfs output = new OutputItemPfs(this.Controller);

@@ -98,6 +98,9 @@ namespace LANNOLOR.UA.Data
                 IntPtr hLayerIdSection = PfsGetSection(hSeabedSection, layerName, 1);
                 root.SeaBedList[i].ReadDataDummy(hLayerIdSection);
             }
+            // The lists are rebuilt after their own Load selected an item, so the first loaded
+            // item is selected again here.
+            root.SeaBedList.CurrentObjectID = root.SeaBedList.Count > 0 ? root.SeaBedList[0].ObjectID : Guid.Empty;
 
             IntPtr hOutputsSection = PfsGetSection(pfsHandle, "OUTPUTS", 1);
             // The list reads first so that Count is known before each OUTPUT_n is looked up inside
@@ -110,6 +113,7 @@ namespace LANNOLOR.UA.Data
                 IntPtr hOutputSection = PfsGetSection(hOutputsSection, outputName, 1);
                 root.OutputList[i].ReadDataDummy(hOutputSection);
             }
+            root.OutputList.CurrentObjectID = root.OutputList.Count > 0 ? root.OutputList[0].ObjectID : Guid.Empty;
         }
     }
 }

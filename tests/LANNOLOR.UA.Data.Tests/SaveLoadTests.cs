@@ -95,6 +95,12 @@ namespace LANNOLOR.UA.Data.Tests
                 Assert.Equal(new object[] { saved.OutputNo, saved.Name, saved.HorizontalInterval, saved.VerticalInterval, saved.Include, saved.m_2DInclude, saved.m_2DFilePath, saved.m_2DSEL, saved.m_1DFilePath, saved.m_1DDepthTLOverall },
                     new object[] { output.OutputNo, output.Name, output.HorizontalInterval, output.VerticalInterval, output.Include, output.m_2DInclude, output.m_2DFilePath, output.m_2DSEL, output.m_1DFilePath, output.m_1DDepthTLOverall });
             }
+            Assert.Equal(loaded.SeaBedList[0].ObjectID, loaded.SeaBedList.CurrentObjectID);
+            Assert.Equal(loaded.OutputList[0].ObjectID, loaded.OutputList.CurrentObjectID);
+
+            // Loading again into the same setup replaces its outputs.
+            SetupFile.Load(SetupFile.Save(root), loaded);
+            Assert.Equal(2, loaded.OutputList.Count);
         }
     }
 }
