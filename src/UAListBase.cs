@@ -73,19 +73,19 @@ namespace LANNOLOR.UA.Data
         #endregion //Properties
         public T GetFloodWorkbenchObject(Guid objectID)
         {
-            return this.Find(item => (item as UAObjectBase).ObjectID == objectID);
+            return this.Find(item => item.ObjectID == objectID);
         }
 
         public void RemoveFloodWorkbenchObject(Guid objectID)
         {
             // Removes every item with the ID, so duplicate IDs all go; unlike Remove, this neither
             // clears the selection nor marks the root modified.
-            this.RemoveAll(item => (item as UAObjectBase).ObjectID == objectID);
+            this.RemoveAll(item => item.ObjectID == objectID);
         }
 
         public int IndexOf(Guid objectID)
         {
-            return this.FindIndex(item => (item as UAObjectBase).ObjectID == objectID);
+            return this.FindIndex(item => item.ObjectID == objectID);
         }
 
         public UAListBase(RootPfs controller)
