@@ -37,9 +37,7 @@ namespace LANNOLOR.UA.Data
         /// <returns>True if the data is valid, False if not.</returns>
         public override bool ValidateData(string head, List<string> errorMessages, int validationType)
         {
-            bool result = true;
-
-            return result;
+            return true;
         }
     }
 }

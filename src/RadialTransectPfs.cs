@@ -46,9 +46,7 @@ namespace LANNOLOR.UA.Data
         public override bool ValidateData(string head, List<string> errorMessages, int validationType)
         {
             // No checks are made, so validation always passes.
-            bool result = true;
-
-            return result;
+            return true;
         }
 
         protected override void WriteData(IntPtr pfsRoot)

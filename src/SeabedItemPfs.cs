@@ -38,9 +38,7 @@ namespace LANNOLOR.UA.Data
         public override bool ValidateData(string head, List<string> errorMessages, int validationType)
         {
             // Layer values are not range-checked; validation always passes.
-            bool result = true;
-
-            return result;
+            return true;
         }
 
 

@@ -38,8 +38,7 @@ namespace LANNOLOR.UA.Data
         /// </summary>
         public override bool ValidateData(string head, List<string> errorMessages, int validationType)
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         protected override void WriteData(IntPtr pfsRoot)
