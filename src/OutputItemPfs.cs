@@ -75,7 +75,8 @@ namespace LANNOLOR.UA.Data
 
         public OutputItemPfs(RootPfs controller): base(controller)
         {
-            // The {0} placeholder is presumably filled with the item index by the base list code.
+            // The {0} placeholder stands for the item's index; SimulationDummyPfs writes each output
+            // as OUTPUT_n itself.
             SectionName = "OUTPUT_{0}";
 
             SetTitle(0, "Outputs_item");
